@@ -16,7 +16,7 @@ for (string line; (line = Console.ReadLine()?.Trim()) != null;)
 		UpgradeScene.Wait(seconds);
 	else if (line == "Escape")
 		Host.Frame(UpgradeScene.FrameTime, KeyCode.Escape);
-	else if (click != null && click.IsPublic && click.DeclaringType == typeof(UpgradeUI))
+	else if (click != null && click.DeclaringType == typeof(UpgradeUI))
 	{
 		// A button that is not interactable takes no click. Half a second follows, a player's pace.
 		if (UpgradeScene.Buttons(ui).All(b => b.name != line || b.interactable))

@@ -227,7 +227,6 @@ namespace UnityEngine
 				c.gameObject.destroyed |= c.gameObject.destroyAt <= Time.time;
 			}
 			components.RemoveAll(c => c == null);
-			Input.held = new KeyCode[0];
 		}
 
 		static void Call(MonoBehaviour b, string method)
