@@ -57,11 +57,13 @@ public class SimpleAnimation : MonoBehaviour
 
 	public void Minimize()
 	{
+		StopAllCoroutines(); // a stale minimize or maximize would still flip the flags of this call
 		StartCoroutine("minimize");
 	}
 
 	public void Maximize()
 	{
+		StopAllCoroutines();
 		StartCoroutine("maximize");
 	}
 

@@ -69,6 +69,8 @@ namespace UnityEngine
 		// Runs the named IEnumerator method (private too) at once, up to its first yield.
 		public void StartCoroutine(string methodName) => Host.Step(this, (IEnumerator)GetType()
 			.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+
+		public void StopAllCoroutines() => Host.Stop(this);
 	}
 
 	public class Transform : Component
@@ -240,6 +242,8 @@ namespace UnityEngine
 			if (routine.MoveNext())
 				routines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0f)));
 		}
+
+		internal static void Stop(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
 		// The current scene ends: its objects are destroyed and get no more calls.
 		internal static void EndScene()
