@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One test a job (shared/PROJECT.md), driven as the host drives the scene. The tests share the
+// Each test drives the upgrade scene as the host does. The tests share the
 // engine's static state, so they stay in this one class, which xunit runs one test at a time.
-public class JobTests
+public class UpgradeScreenTests
 {
-	public JobTests() => PlayerPrefs.DeleteAll();
+	public UpgradeScreenTests() => PlayerPrefs.DeleteAll();
 
 	static UpgradeUI Open()
 	{
